@@ -1,0 +1,190 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using TMPro;
+
+public class Stone2Map6 : MonoBehaviour
+{
+    public Route currentRoute;
+    public static int routePosition;
+    public int steps;
+    public static bool EntryCheck;
+
+    private bool isMoving;
+    public GameObject Player;
+    public int WarpPos;
+    public float SpeedMove = 5f;
+    public GameObject EscMenuSceneMap1;
+    public GameObject EscMenuSceneMap1UnPass;
+
+    public static bool GameOver;
+    public GameObject Cube;
+    public Text YourTurn;
+
+    public AudioSource MovePos;
+    public AudioSource SnakeEat;
+    public AudioSource Ladder;
+    public AudioSource lose;
+
+    void Update()
+    {
+        if (routePosition > 100)
+        {
+            GameOver = true;
+            TurnManager.lose = true;
+        }
+
+        if (TurnManager.P2)
+        {
+            YourTurn.text = "CandyTurn";
+            if (Input.GetKeyDown(KeyCode.R))
+            {
+                routePosition = 0;
+                SceneManager.LoadScene("MapOneScene");
+            }
+
+            // cheat roll special dice number
+            if (Input.GetKeyDown(KeyCode.G))
+            {
+                DiceNumberTextScript.diceNumber = DiceNumberTextScript.diceNumber + WarpPos;
+                EntryCheck = true;
+            }
+
+            // debug dice Number in console
+            if (DiceNumberTextScript.diceNumber > 0 && !isMoving && EntryCheck)
+            {
+                steps = DiceNumberTextScript.diceNumber;
+                EntryCheck = false;
+                Debug.Log("Player2 Rolled Is " + steps);
+                StartCoroutine(Move());
+
+
+            }
+        }
+    }
+
+
+    IEnumerator Move()
+    {
+        if (TurnManager.P2)
+        {
+            if (isMoving)
+            {
+                yield break;
+            }
+            isMoving = true;
+            while (steps > 0)
+            {
+                routePosition++;
+                routePosition %= currentRoute.childNodeList.Count;
+
+                if ((routePosition >= 11 && routePosition <= 20)
+                    || (routePosition >= 31 && routePosition <= 40)
+                    || (routePosition >= 51 && routePosition <= 60)
+                    || (routePosition >= 71 && routePosition <= 80)
+                    || (routePosition >= 91))
+                {
+                    Player.transform.localRotation = Quaternion.Euler(0, 180, 0);
+                }
+                else
+                {
+                    Player.transform.localRotation = Quaternion.Euler(0, 0, 0);
+                }
+
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+
+                while (MoveToNextNode(nextPos)) { yield return null; }
+
+                yield return new WaitForSeconds(0.1f);
+                steps--;
+                MovePos.Play();
+            }
+
+            // start ladder if
+            if (routePosition == 6)
+            {
+                routePosition = routePosition + 18;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 21)
+            {
+                routePosition = routePosition + 9;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 67)
+            {
+                routePosition = routePosition + 18;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            // end ladder if
+
+            // start Snake if
+            if (routePosition == 37)
+            {
+                routePosition = routePosition - 11;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+
+            if (routePosition == 57)
+            {
+                routePosition = routePosition - 20;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 51)
+            {
+                routePosition = routePosition - 20;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 99)
+            {
+                routePosition = routePosition - 19;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            // end Snake if
+
+            isMoving = false;
+            DiceScriptMap6.CanRoll = true;
+
+            if (steps == 0)
+            {
+                Cube.transform.position = new Vector3(-5.5f, 102, 3.5f);
+                DiceNumberTextScript.diceNumber = 0;
+                TurnManager.TurnTwoToThree();
+                Debug.Log("End Turn2");
+            }
+
+            if (GameOver && TurnManager.lose)
+            {
+                EntryCheck = false;
+                lose.Play();
+                Invoke("EscMenu", 6f);
+            }
+
+
+        }
+    }
+    public void EscMenu()
+    {
+        EscMenuSceneMap1UnPass.SetActive(true);
+    }
+    bool MoveToNextNode(Vector3 goal)
+    {
+        return goal != (transform.position = Vector3.MoveTowards(transform.position, goal, SpeedMove * Time.deltaTime));
+    }
+}

@@ -1,0 +1,197 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class Stone2Map7 : MonoBehaviour
+{
+
+    public Route currentRoute;
+
+    public static int routePosition;
+
+    public int steps;
+
+    public static bool EntryCheck;
+
+    bool isMoving = false;
+
+    public float SpeedMove = 5f;
+
+    public GameObject Player;
+
+    public int WarpPos;
+
+    public GameObject EscMenuSceneMap1, EscMenuSceneMap1UnPass;
+
+    public static bool GameOver;
+
+    public GameObject Cube;
+
+    public Text YourTurn;
+
+    public AudioSource MovePos, SnakeEat, Ladder, lose;
+
+    private void Update()
+    {
+        if (routePosition > 54)
+        {
+            GameOver = true;
+            TurnManager.lose = true;
+        }
+
+        if (TurnManager.P2 == true)
+        {
+            YourTurn.text = "CandyTurn";
+            if (Input.GetKeyDown(KeyCode.R))
+            {
+                routePosition = 0;
+                SceneManager.LoadScene("MapOneScene");
+            }
+
+            if (Input.GetKeyDown(KeyCode.G))
+            {
+                DiceNumberTextScript.diceNumber = DiceNumberTextScript.diceNumber + WarpPos;
+                EntryCheck = true;
+            }
+
+            if (DiceNumberTextScript.diceNumber > 0 && isMoving == false && EntryCheck)
+            {
+                steps = DiceNumberTextScript.diceNumber;
+                EntryCheck = false;
+                Debug.Log("Player2 Rolled Is " + steps.ToString());
+                StartCoroutine(Move());
+
+
+            }
+        }
+    }
+
+    IEnumerator Move()
+    {
+
+        if (TurnManager.P2 == false)
+        {
+            yield break;
+        }
+        else
+        {
+            if (isMoving)
+            {
+                yield break;
+            }
+            isMoving = true;
+
+
+            while (steps > 0)
+            {
+                routePosition++;
+
+                routePosition %= currentRoute.childNodeList.Count;
+
+                if (routePosition >= 11 && routePosition <= 20 || routePosition >= 31 && routePosition <= 40 || routePosition >= 51 && routePosition <= 60 || routePosition >= 71 && routePosition <= 80 || routePosition >= 91)
+                {
+                    Player.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
+                }
+                else
+                {
+                    Player.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+                }
+
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+                yield return new WaitForSeconds(0.1f);
+                steps--;
+                MovePos.Play();
+            }
+
+            if (routePosition == 4)
+            {
+                routePosition = routePosition + 8;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+
+            }
+            if (routePosition == 34)
+            {
+                routePosition = routePosition + 4;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+            }
+            if (routePosition == 15)
+            {
+                routePosition = routePosition - 14;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+            }
+            if (routePosition == 30)
+            {
+                routePosition = routePosition - 5;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+            }
+            if (routePosition == 46)
+            {
+                routePosition = routePosition - 7;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos))
+                {
+                    yield return null;
+                }
+            }
+
+            isMoving = false;
+            DiceScriptMap7.CanRoll = true;
+
+            if (steps == 0)
+            {
+                Cube.transform.position = new Vector3(-5.5f, 102f, 3.5f);
+                DiceNumberTextScript.diceNumber = 0;
+                TurnManager.TurnTwoToThree();
+                Debug.Log("End Turn2");
+            }
+
+            if (GameOver == true && TurnManager.lose == true)
+            {
+                EntryCheck = false;
+                lose.Play();
+                Invoke("EscMenu", 6f);
+
+            }
+        }
+
+    }
+
+    public void EscMenu()
+    {
+        EscMenuSceneMap1UnPass.SetActive(true);
+
+    }
+
+    bool MoveToNextNode(Vector3 goal)
+    {
+        return goal != (transform.position = Vector3.MoveTowards(transform.position, goal, SpeedMove * Time.deltaTime));
+    }
+
+}
