@@ -1,34 +1,36 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using TMPro;
 
-//Stone for checker and movement
 public class Stone4Map5 : MonoBehaviour
 {
     public Route currentRoute;
     public static int routePosition;
     public int steps;
     public static bool EntryCheck;
-    bool isMoving = false;
+
+    private bool isMoving;
     public GameObject Player;
-    public int WarpPos;
+    public int WarpPos ;
     public float SpeedMove = 5f;
-    public GameObject EscMenuSceneMap1, EscMenuSceneMap1UnPass;
+    public GameObject EscMenuSceneMap1;
+    public GameObject EscMenuSceneMap1UnPass;
+
     public static bool GameOver;
     public GameObject Cube;
-
     public Text YourTurn;
 
-    //Sound Effect
-    public AudioSource MovePos, SnakeEat, Ladder, lose;
+    public AudioSource MovePos;
+    public AudioSource SnakeEat;
+    public AudioSource Ladder;
+    public AudioSource lose;
 
-    // Update is called once per frame
     void Update()
     {
-        //Check Skip Map to Last
-        if (routePosition > 99)
+        if (routePosition > 89)
         {
             GameOver = true;
             TurnManager.lose = true;
@@ -36,40 +38,37 @@ public class Stone4Map5 : MonoBehaviour
 
         if (TurnManager.P4)
         {
-            //Condition On screen
             YourTurn.text = "TissueTurn";
-
-            //Condition Restart button
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
                 SceneManager.LoadScene("MapOneScene");
             }
 
-            //Check Duplicated step 
+            // cheat roll special dice number
             if (Input.GetKeyDown(KeyCode.G))
             {
                 DiceNumberTextScript.diceNumber = DiceNumberTextScript.diceNumber + WarpPos;
                 EntryCheck = true;
             }
 
-            if (DiceNumberTextScript.diceNumber > 0)
+            // debug dice Number in console
+            if (DiceNumberTextScript.diceNumber > 0 && !isMoving && EntryCheck)
             {
-                if (isMoving == false)
-                {
-                    if (EntryCheck == true)
-                    {
-                        steps = DiceNumberTextScript.diceNumber;
-                        EntryCheck = false;
-                        Debug.Log("Player4 Rolled Is " + steps.ToString());
-                        StartCoroutine(Move());
-                    }
-                }
+                steps = DiceNumberTextScript.diceNumber;
+                EntryCheck = false;
+                Debug.Log("Player4 Rolled Is " + steps);
+                StartCoroutine(Move());
+
+
             }
         }
     }
+
+
     IEnumerator Move()
     {
+
         if (TurnManager.P4)
         {
             if (isMoving)
@@ -77,184 +76,149 @@ public class Stone4Map5 : MonoBehaviour
                 yield break;
             }
             isMoving = true;
-
             while (steps > 0)
             {
                 routePosition++;
-                Vector3 nextPos;
                 routePosition %= currentRoute.childNodeList.Count;
 
-                    //Change position for step forward: Face Forward / Face Backward
-                    if ((routePosition >= 11 && routePosition <= 20) || (routePosition >= 31 && routePosition <= 40) || (routePosition >= 51 && routePosition <= 60) || (routePosition >= 71 && routePosition <= 80) ||
-                        (routePosition >= 91 && routePosition <= 100) || (routePosition >= 111 && routePosition <= 120))
+                if ((routePosition >= 11 && routePosition <= 20)
+                    || (routePosition >= 31 && routePosition <= 40)
+                    || (routePosition >= 51 && routePosition <= 60)
+                    || (routePosition >= 71 && routePosition <= 80)
+                    || (routePosition >= 91))
                 {
-                    //Face backward
-                    Player.transform.localRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
+                    Player.transform.localRotation = Quaternion.Euler(0, 180, 0);
                 }
                 else
                 {
-                    //Face forward
-                    Player.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+                    Player.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 }
 
-                nextPos = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
 
+                while (MoveToNextNode(nextPos)) { yield return null; }
 
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
                 yield return new WaitForSeconds(0.1f);
                 steps--;
 
-                //Sound for move
                 MovePos.Play();
+
             }
-
-            //Snake and ladder on map position
-            if (routePosition == 3)
+            // start ladder if
+            if (routePosition == 9)
             {
-                routePosition = routePosition + 55;
+                routePosition = routePosition + 6;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
                 Ladder.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
-            if (routePosition == 26)
+            if (routePosition == 17)
             {
-                routePosition = routePosition + 22;
+                routePosition = routePosition + 35;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
                 Ladder.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
-            if (routePosition == 52)
+            if (routePosition == 39)
             {
-                routePosition = routePosition + 18;
+                routePosition = routePosition + 1;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
                 Ladder.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
-            }
-
-            if (routePosition == 21)
-            {
-                routePosition = routePosition - 4;
-                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
-                SnakeEat.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
-            }
-            if (routePosition == 44)
-            {
-                routePosition = routePosition - 7;
-                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
-                SnakeEat.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
             if (routePosition == 60)
             {
-                routePosition = routePosition - 4;
+                routePosition = routePosition + 1;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 67)
+            {
+                routePosition = routePosition + 7;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 79)
+            {
+                routePosition = routePosition + 5;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                Ladder.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            // end ladder if
 
-                //Sound for move
+            // start Snake if
+            if (routePosition == 19)
+            {
+                routePosition = routePosition - 11;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
 
-            if (routePosition == 78)
+            if (routePosition == 30)
             {
-                routePosition = routePosition - 6;
+                routePosition = routePosition + 6;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
                 SnakeEat.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 55)
+            {
+                routePosition = routePosition + 14;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
             if (routePosition == 57)
             {
-                routePosition = routePosition - 44;
+                routePosition = routePosition - 52;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
-
-                //Sound for move
                 SnakeEat.Play();
-
-                while (MoveToNextNode(nextPos))
-                {
-                    yield return null;
-                }
+                while (MoveToNextNode(nextPos)) { yield return null; }
             }
-
+            if (routePosition == 83)
+            {
+                routePosition = routePosition - 6;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            if (routePosition == 88)
+            {
+                routePosition = routePosition - 5;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
+                SnakeEat.Play();
+                while (MoveToNextNode(nextPos)) { yield return null; }
+            }
+            // end Snake if
             isMoving = false;
             DiceScriptMap5.CanRoll = true;
 
-
-            //////////////////////////////////////////////////////
-            //Code for end turn
             if (steps == 0)
             {
-                //Reset Cube
-                Cube.transform.position = new Vector3(-5.5f, 102.0f, 3.5f);
-
-                //Reset Dice Number
+                Cube.transform.position = new Vector3(-5.5f, 102, 3.5f);
                 DiceNumberTextScript.diceNumber = 0;
-
-                //Change to Next turn
                 TurnManager.TurnFourToOne();
                 Debug.Log("End Turn4");
             }
 
-            //Game Over
-            if (GameOver == true)
+            if (GameOver && TurnManager.lose)
             {
-                if (TurnManager.lose == true)
-                {
-                    lose.Play();
-                    EntryCheck = false;
-                    Invoke("EscMenu", 6f);
-                }
+                lose.Play();
+                EntryCheck = false;
+                Invoke("EscMenu", 6f);
             }
+
+
         }
     }
     public void EscMenu()
     {
         EscMenuSceneMap1UnPass.SetActive(true);
     }
-
     bool MoveToNextNode(Vector3 goal)
     {
         return goal != (transform.position = Vector3.MoveTowards(transform.position, goal, SpeedMove * Time.deltaTime));
