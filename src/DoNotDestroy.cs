@@ -16,6 +16,7 @@ public class DoNotDestroy : MonoBehaviour
                 Destroy(gameObject);
         }
         DontDestroyOnLoad(gameObject);
+        SceneManager.sceneLoaded += Update;
     }
 
     // Update is called once per frame

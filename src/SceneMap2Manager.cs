@@ -23,14 +23,14 @@ public class SceneMap2Manager : MonoBehaviour
         {
             EscMenuSceneMap1UnPass.SetActive(false);
             count = 0;
-            if (TurnManager.win == true)
-            {
-                EndStoryWin.SetActive(true);
-            }
-            if (TurnManager.lose == true)
-            {
-                EndStoryLose.SetActive(true);
-            }
+        }
+        if (TurnManager.win == true)
+        {
+            EndStoryWin.SetActive(true);
+        }
+        if (TurnManager.lose == true)
+        {
+            EndStoryLose.SetActive(true);
         }
     }
 

@@ -40,7 +40,7 @@ public class SceneMap4Manager : MonoBehaviour
     public void NextMap()
     {
         SetToDefault();
-        SceneManager.LoadScene("Map5");
+        SceneManager.LoadScene("map5");
     }
     public void ReStartBT()
     {

@@ -36,7 +36,7 @@ public class SceneMap7Manager : MonoBehaviour
     }
     public void StartStoryBT()
     {
-        EscMenuSceneMap1UnPass.SetActive(true);
+        StartStory.SetActive(false);
     }
 
     public void NextMap()

@@ -188,7 +188,7 @@ public class Stone2Map3 : MonoBehaviour
             }
             
             //--------------------------------------
-            if(GameOver && TurnManager.win)
+            if(GameOver && TurnManager.lose)
             {
                 lose.Play();
                 EntryCheck = false;

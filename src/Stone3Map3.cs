@@ -187,7 +187,7 @@ public class Stone3Map3 : MonoBehaviour
                 Debug.Log("End Turn3");
             }
             //--------------------------------------
-            if (GameOver && TurnManager.win)
+            if (GameOver && TurnManager.lose)
             {
                 lose.Play();
                 EntryCheck = false;

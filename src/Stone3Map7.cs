@@ -162,7 +162,7 @@ public class Stone3Map7 : MonoBehaviour
                 Debug.Log("End Turn3");
             }
 
-            if (GameOver == true && TurnManager.win == true)                                                       //End1
+            if (GameOver == true && TurnManager.lose == true)                                                       //End1
             {
                 lose.Play();
                 EntryCheck = false;

@@ -187,7 +187,7 @@ public class Stone4Map3 : MonoBehaviour
                 Debug.Log("End Turn4");
             }
             //--------------------------------------
-            if (GameOver && TurnManager.win)
+            if (GameOver && TurnManager.lose)
             {
                 lose.Play();
                 EntryCheck = false;

@@ -166,7 +166,7 @@ public class Stone4Map7 : MonoBehaviour
                 Debug.Log("End Turn4");
             }
 
-            if (GameOver == true && TurnManager.win == true)                                                       //End1
+            if (GameOver == true && TurnManager.lose == true)                                                       //End1
             {
                 lose.Play();
                 EntryCheck = false;
