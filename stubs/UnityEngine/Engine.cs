@@ -190,7 +190,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60f;
-        public static float time => (float)Engine.now;
     }
 
     public static class Debug
@@ -203,7 +202,7 @@ namespace UnityEngine
         public static void Quit() => Engine.QuitRequested = true;
     }
 
-    public enum KeyCode { None, Space, Escape, Backslash, G, R }
+    public enum KeyCode { Space, Escape, Backslash, G, R }
 
     public static class Input
     {

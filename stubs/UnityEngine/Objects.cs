@@ -106,7 +106,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { set => localRotation = Quaternion.Euler(value.x, value.y, value.z); }
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
         public Vector3 up => rotation * new Vector3(0, 1, 0);
-        public Transform root => parent == null ? this : parent.root;
+        internal Transform root => parent == null ? this : parent.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 

@@ -4,9 +4,9 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    /// <summary>A body of unit mass.</summary>
     public class Rigidbody : Component
     {
-        public float mass = 1f;
         public Vector3 velocity;
         Vector3 force, spin, turned;
         Quaternion start;
@@ -29,7 +29,7 @@ namespace UnityEngine
                     start = transform.rotation;
                     turned = Vector3.zero;
                 }
-                velocity += force * (dt / mass);
+                velocity += force * dt;
                 force = Vector3.zero;
             }
             if (!flying) return;
