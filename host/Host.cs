@@ -10,6 +10,8 @@ using UnityEngine.UI;
 
 public static class Host
 {
+    static bool loaded;
+
     public static void Main()
     {
         Start();
@@ -22,9 +24,21 @@ public static class Host
     {
         Engine.Reset();
         Scenes.Register();
-        SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("scene " + scene.name);
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            Console.WriteLine("scene " + scene.name);
+            loaded = true;
+        };
         SceneManager.LoadScene("MenuScene");
+        Frame();
+    }
+
+    /// <summary>One frame; a scene that loads in it runs its first frame too, as the engine updates a scene before it draws it.</summary>
+    static void Frame()
+    {
+        loaded = false;
         Engine.Frame();
+        if (loaded) Engine.Frame();
     }
 
     /// <summary>Carries out one command; false when the run should end.</summary>
@@ -51,6 +65,7 @@ public static class Host
             case "hover":
                 var button = Find<Button>(arg);
                 if (button == null) return Fail("no active button " + arg);
+                if (Scenes.Covers.TryGetValue(button.gameObject, out var cover) && cover.activeInHierarchy) button = cover.GetComponent<Button>();
                 if (words[0] == "hover")
                 {
                     var fx = UnityEngine.Object.FindObjectOfType<BTNFX>();
@@ -86,7 +101,7 @@ public static class Host
             default:
                 return Fail("unknown command: " + line);
         }
-        Engine.Frame();
+        Frame();
         return true;
     }
 

@@ -18,6 +18,9 @@ public static class Scenes
     /// <summary>The TMP validator of each input field in the scene.</summary>
     public static readonly Dictionary<GameObject, TMP_InputValidator> Validators = new Dictionary<GameObject, TMP_InputValidator>();
 
+    /// <summary>The lock overlay that lies over each map button of the map-select screen.</summary>
+    public static readonly Dictionary<GameObject, GameObject> Covers = new Dictionary<GameObject, GameObject>();
+
     public static string BoardScene(int n) => n == 1 ? "MapOneScene" : n <= 4 ? "Map" + n : "map" + n;
 
     public static void Register()
@@ -66,15 +69,15 @@ public static class Scenes
     {
         var fx = ButtonFX();
         var manager = Add<SceneSelectManager>(Obj("SceneSelectManager"));
+        Covers.Clear();
         for (var n = 1; n <= 10; n++)
         {
             var method = (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), manager, "Map" + n + "BT");
-            MenuButton("Map" + n + "BT", fx, method);
+            Covers[MenuButton("Map" + n + "BT", fx, method).gameObject] = Button("MapLevel" + n, null, fx.LockBTN).gameObject;
         }
         MenuButton("BackToMenuSceneBT", fx, manager.BackToMenuSceneBT);
         var levels = Obj("LevelManager");
-        var locks = Enumerable.Range(1, 10).Select(n => ("MapLevel" + n, (object)Button("MapLevel" + n, null, fx.LockBTN).gameObject));
-        Add<LevelManager>(levels, locks.ToArray());
+        Add<LevelManager>(levels, Covers.Values.Select(cover => (cover.name, (object)cover)).ToArray());
     }
 
     static void ChoseCharacter()

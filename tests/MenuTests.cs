@@ -32,6 +32,7 @@ public class MenuTests : Game
     [Fact]
     public void MapSelectLoadsEachBoardAndGoesBackToTheMenuAfterASixthOfASecond()
     {
+        for (var n = 2; n <= 10; n++) typeof(LevelManager).GetField("Level" + n).SetValue(null, true);
         for (var n = 1; n <= 10; n++)
         {
             Run("load SelectMap", "click Map" + n + "BT");
@@ -44,13 +45,16 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void LocksOfUnlockedLevelsAreHiddenAndALockedOneSoundsWhenClicked()
+    public void LocksOfUnlockedLevelsAreHiddenAndALockedOneTakesTheClickOfItsMap()
     {
         LevelManager.Level5 = true;
-        Run("click BTStart", "wait 0.02");
+        Run("click BTStart");
         Assert.True(new[] { 1, 5 }.All(n => !Shown("MapLevel" + n)));
         Assert.True(new[] { 2, 3, 4, 6, 10 }.All(n => Shown("MapLevel" + n)));
-        Assert.Contains("sound: ButtonFX Lock", Run("click MapLevel6"));
+        Assert.Contains("sound: ButtonFX Lock", Run("click Map6BT"));
+        Assert.Equal("SelectMap", Scene);
+        Run("click Map5BT");
+        Assert.Equal("map5", Scene);
     }
 
     [Fact]
