@@ -188,7 +188,7 @@ public class Stone1Map10 : MonoBehaviour
             Skin9.gameObject.SetActive(true);
         }
 
-        if (routePosition > 40)
+        if (routePosition > 85)
         {
             GameOver = true;
             TurnManager.win = true;
@@ -337,7 +337,7 @@ public class Stone1Map10 : MonoBehaviour
 
             if (routePosition == 28)
             {
-                routePosition += 6;
+                routePosition -= 6;
                 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
                 while (MoveToNextNode(nextPos))

@@ -157,7 +157,7 @@ public class Stone2Map3 : MonoBehaviour
             //-----------------------------------------
             if (routePosition == 38)
             {
-                routePosition += 5;
+                routePosition -= 5;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
                 while (MoveToNextNode(nextPos))

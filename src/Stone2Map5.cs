@@ -158,7 +158,7 @@ public class Stone2Map5 : MonoBehaviour
 				
 				if(routePosition == 30)
 				{
-					routePosition = routePosition + 6;
+					routePosition = routePosition - 6;
 					Vector3 nextPos  = currentRoute.childNodeList[routePosition].position;
 					SnakeEat.Play();
 					while (MoveToNextNode(nextPos)) {yield return null; }
@@ -166,7 +166,7 @@ public class Stone2Map5 : MonoBehaviour
 				
 				if(routePosition == 55)
 				{
-					routePosition = routePosition + 14;
+					routePosition = routePosition - 14;
 					Vector3 nextPos  = currentRoute.childNodeList[routePosition].position;
 					SnakeEat.Play();
 					while (MoveToNextNode(nextPos)) {yield return null; }

@@ -29,7 +29,7 @@ public class Stone4Map10 : MonoBehaviour
 
     void Update()
     {
-        if (routePosition > 40)
+        if (routePosition > 85)
         {
             GameOver = true;
             TurnManager.lose = true;
@@ -166,7 +166,7 @@ public class Stone4Map10 : MonoBehaviour
             }
             if (routePosition == 28)
             {
-                routePosition += 6;
+                routePosition -= 6;
                 Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
                 while (MoveToNextNode(nextPos))

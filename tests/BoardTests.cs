@@ -59,13 +59,16 @@ public class BoardTests : Game
     [InlineData(1, 3, 44, 37, 1)]
     [InlineData(2, 10, 18, 58, 5)]
     [InlineData(3, 2, 26, 52, 17)]
+    [InlineData(3, 8, 19, 38, 33)]
     [InlineData(4, 3, 58, 21, 17)]
     [InlineData(5, 9, 15, 19, 8)]
+    [InlineData(5, 17, 52, 55, 41)]
     [InlineData(6, 6, 24, 37, 26)]
     [InlineData(7, 4, 12, 15, 1)]
     [InlineData(8, 19, 33, 32, 2)]
     [InlineData(9, 4, 32, 29, 2)]
     [InlineData(10, 1, 19, 23, 3)]
+    [InlineData(10, 7, 12, 28, 22)]
     public void ATokenOnALaddersFootClimbsAndOneOnASnakesHeadFalls(int board, int foot, int top, int head, int tail)
     {
         Board(board);
@@ -138,6 +141,20 @@ public class BoardTests : Game
         DiceScriptMap3.diceVelocity = Vector3.zero;
         Engine.Frame();
         Assert.Equal(number, DiceNumberTextScript.diceNumber);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void ATokenThatClimbsFrom31To75OnTheLastBoardPlaysOn(int player)
+    {
+        Board(10);
+        Warp(player, 31);
+        Play(() => Position(10, player) == 75, player == 1 ? "Backslash" : "Space", player == 1 ? 0 : player);
+        Run("wait 1");
+        Assert.False(TurnManager.win || TurnManager.lose);
     }
 
     [Fact]
