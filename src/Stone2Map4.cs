@@ -43,7 +43,7 @@ public class Stone2Map4 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("Map4");
             }
 
             //Check Duplicated step 

@@ -42,7 +42,7 @@ public class Stone2Map6 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map6");
             }
 
             // cheat roll special dice number

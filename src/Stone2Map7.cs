@@ -47,7 +47,7 @@ public class Stone2Map7 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map7");
             }
 
             if (Input.GetKeyDown(KeyCode.G))

@@ -42,7 +42,7 @@ public class Stone2Map8 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map8");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

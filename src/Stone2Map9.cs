@@ -79,7 +79,7 @@ public class Stone2Map9 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map9");
             }
 
 

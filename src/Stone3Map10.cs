@@ -42,7 +42,7 @@ public class Stone3Map10 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                UnityEngine.SceneManagement.SceneManager.LoadScene("MapOneScene");
+                UnityEngine.SceneManagement.SceneManager.LoadScene("map10");
             }
             // warp to end
             if (Input.GetKeyDown(KeyCode.G))

@@ -63,7 +63,7 @@ public class Stone3Map2 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("Map2");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

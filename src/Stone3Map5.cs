@@ -45,7 +45,7 @@ public class Stone3Map5 : MonoBehaviour
 			if 	(Input.GetKeyDown(KeyCode.R))
 			{
 				routePosition = 0;
-				UnityEngine.SceneManagement.SceneManager.LoadScene("MapOneScene");
+				UnityEngine.SceneManagement.SceneManager.LoadScene("map5");
 			}
 			
 			

@@ -42,7 +42,7 @@ public class Stone3Map7 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map7");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

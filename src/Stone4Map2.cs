@@ -68,7 +68,7 @@ public class Stone4Map2 : MonoBehaviour
             {
                 // The static position must be zeroed here because LoadScene does not reset it.
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("Map2");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

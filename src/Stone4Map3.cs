@@ -40,7 +40,7 @@ public class Stone4Map3 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("Map3");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

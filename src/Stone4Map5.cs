@@ -42,7 +42,7 @@ public class Stone4Map5 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map5");
             }
 
             // cheat roll special dice number

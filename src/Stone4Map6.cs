@@ -47,7 +47,7 @@ public class Stone4Map6 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map6");
             }
 
             if (Input.GetKeyDown(KeyCode.G))

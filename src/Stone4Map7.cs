@@ -41,7 +41,7 @@ public class Stone4Map7 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map7");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

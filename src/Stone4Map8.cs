@@ -35,7 +35,7 @@ public class Stone4Map8 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {           
                 routePosition = 0;
-                SceneManager.LoadScene("MapOneScene");
+                SceneManager.LoadScene("map8");
             }
             if (Input.GetKeyDown(KeyCode.G))
             {

@@ -157,14 +157,16 @@ public class BoardTests : Game
         Assert.False(TurnManager.win || TurnManager.lose);
     }
 
-    [Fact]
-    public void CheatKeysWarpTokensAndRReloadsTheFirstBoard()
+    [Theory]
+    [InlineData(3, 3.2, 10)]
+    [InlineData(9, 8.5, 35)]
+    public void CheatKeysWarpTokensAndRRestartsTheBoard(int board, double wait, int square)
     {
-        Board(3);
-        Run("key Backslash", "wait 3.2");
-        Assert.True(TurnManager.P2 && Position(3, 1) == 10);
-        Assert.Contains("scene MapOneScene", Run("key R"));
-        Assert.Equal(0, Position(3, 2));
+        Board(board);
+        Run("key Backslash", "wait " + wait);
+        Assert.True(TurnManager.P2 && Position(board, 1) == square);
+        Assert.Contains("scene " + Scenes.BoardScene(board), Run("key R"));
+        Assert.Equal(0, Position(board, 2));
     }
 
     [Fact]
