@@ -139,10 +139,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 10) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -151,10 +151,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 45) //ladder
             {
                 routePosition = routePosition + 27;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -163,10 +163,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 67) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -175,10 +175,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 58) //snake
             {
                 routePosition = routePosition - 53;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -187,10 +187,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 72) //snake
             {
                 routePosition = routePosition - 22;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -199,10 +199,10 @@ public class Stone2Map2 : MonoBehaviour
             if (routePosition == 49) //snake
             {
                 routePosition = routePosition - 4;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }

@@ -133,10 +133,10 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 10) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -147,10 +147,10 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 45) //ladder
             {
                 routePosition = routePosition + 27;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -159,11 +159,11 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 67) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -172,10 +172,10 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 58) //snake
             {
                 routePosition = routePosition - 53;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -184,10 +184,10 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 72) //snake
             {
                 routePosition = routePosition - 22;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -196,10 +196,10 @@ public class Stone3Map2 : MonoBehaviour
             if (routePosition == 49) //snake
             {
                 routePosition = routePosition - 4;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }

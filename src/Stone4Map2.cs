@@ -141,10 +141,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 10) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -153,10 +153,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 45) //ladder
             {
                 routePosition = routePosition + 27;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -165,10 +165,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 67) //ladder
             {
                 routePosition = routePosition + 8;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 Ladder.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -177,10 +177,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 58) //snake
             {
                 routePosition = routePosition - 53;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -189,10 +189,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 72) //snake
             {
                 routePosition = routePosition - 22;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
@@ -201,10 +201,10 @@ public class Stone4Map2 : MonoBehaviour
             if (routePosition == 49) //snake
             {
                 routePosition = routePosition - 4;
-                Vector3 nextPos2 = currentRoute.childNodeList[routePosition].position;
+                Vector3 nextPos = currentRoute.childNodeList[routePosition].position;
                 SnakeEat.Play();
 
-                while (MoveToNextNode(nextPos2))
+                while (MoveToNextNode(nextPos))
                 {
                     yield return null;
                 }
