@@ -39,9 +39,9 @@ public class DiceScriptMap10 : MonoBehaviour
             Stone4Map10.EntryCheck = true;
             DiceNumberTextScript.diceNumber = 0;
 
-            float dirX = UnityEngine.Random.Range(0, 500);
-            float dirY = UnityEngine.Random.Range(0, 500);
-            float dirZ = UnityEngine.Random.Range(0, 500); // Spin Speeds
+            float dirX = Random.Range(0, 500);
+            float dirY = Random.Range(0, 500);
+            float dirZ = Random.Range(0, 500); // Spin Speeds
 
             transform.localPosition = new Vector3(-5.5f,4.0f,3.5f); // Reset Pos Dice
             transform.rotation = Quaternion.identity;

@@ -41,13 +41,13 @@ public class SceneMap2Manager : MonoBehaviour
     public void NextMap()
     {
         SetToDefault();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Map3");
+        SceneManager.LoadScene("Map3");
     }
 
     public void ReStartBT()
     {
         SetToDefault();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Map2");
+        SceneManager.LoadScene("Map2");
 
     }
 
@@ -59,7 +59,7 @@ public class SceneMap2Manager : MonoBehaviour
 
     void BackToSelectMenuFN()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene("SelectMap");
+        SceneManager.LoadScene("SelectMap");
         SetToDefault();
     }
 

@@ -42,7 +42,7 @@ public class Stone2Map10 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                UnityEngine.SceneManagement.SceneManager.LoadScene("map10");
+                SceneManager.LoadScene("map10");
             }
             // warp to end
             if (Input.GetKeyDown(KeyCode.G))
@@ -54,7 +54,7 @@ public class Stone2Map10 : MonoBehaviour
             {
                 steps = DiceNumberTextScript.diceNumber;
                 EntryCheck = false;
-                UnityEngine.Debug.Log("Player2 Rolled Is " + steps);
+                Debug.Log("Player2 Rolled Is " + steps);
                 StartCoroutine(Move());
 
             }
@@ -224,7 +224,7 @@ public class Stone2Map10 : MonoBehaviour
                 Cube.transform.position = new Vector3(-5.5f, 102, 3.5f);
                 DiceNumberTextScript.diceNumber = 0;
                 TurnManager.TurnTwoToThree();
-                UnityEngine.Debug.Log("End Turn2");
+                Debug.Log("End Turn2");
             }
 
             if (GameOver && TurnManager.lose == true)

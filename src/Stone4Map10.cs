@@ -42,7 +42,7 @@ public class Stone4Map10 : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.R))
             {
                 routePosition = 0;
-                UnityEngine.SceneManagement.SceneManager.LoadScene("map10");
+                SceneManager.LoadScene("map10");
             }
             // warp to end
             if (Input.GetKeyDown(KeyCode.G))
@@ -54,7 +54,7 @@ public class Stone4Map10 : MonoBehaviour
             {
                 steps = DiceNumberTextScript.diceNumber;
                 EntryCheck = false;
-                UnityEngine.Debug.Log("Player4 Rolled Is " + steps);
+                Debug.Log("Player4 Rolled Is " + steps);
                 StartCoroutine(Move());
 
             }
@@ -223,7 +223,7 @@ public class Stone4Map10 : MonoBehaviour
                 Cube.transform.position = new Vector3(-5.5f, 102, 3.5f);
                 DiceNumberTextScript.diceNumber = 0;
                 TurnManager.TurnFourToOne();
-                UnityEngine.Debug.Log("End Turn4");
+                Debug.Log("End Turn4");
             }
 
             if (GameOver && TurnManager.lose == true)
